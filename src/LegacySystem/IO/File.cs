@@ -1,0 +1,11 @@
+using System.IO;
+
+namespace LegacySystem.IO
+{
+	/// <summary>
+	/// Base facade for File handling routines.
+	/// </summary>
+	public class File
+	{
+	}
+}
