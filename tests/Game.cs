@@ -29,6 +29,7 @@ public abstract class Game : IDisposable
 	public void Dispose()
 	{
 		Player.Reset();
+		Directory.Delete(Application.persistentDataPath, true);
 	}
 
 	protected static string Scene { get { return Application.loadedLevelName; } }

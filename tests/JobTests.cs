@@ -53,13 +53,13 @@ public class JobTests : Game
 	[Fact]
 	public void LevelSelectShowsStarsLocksAndTotal()
 	{
-		Write(data => { data.Levels[0].Stars = 3; data.Levels[0].isDone = 1; data.Levels[1].Stars = 1; data.SumStars = 4; });
+		Write(data => { data.Levels[0].Stars = 3; data.Levels[0].isDone = 1; data.Levels[1].Stars = 2; data.Levels[2].Stars = 1; data.SumStars = 6; });
 		Run("tap Play");
-		Assert.True(Shown("Level1Star3") && Shown("Level2Star1") && !Shown("Level2Star2") && !Shown("Level2Lock"));
-		Assert.True(Shown("Level3Lock"));
+		Assert.True(Shown("Level1Star3") && Shown("Level2Star2") && !Shown("Level2Star3") && !Shown("Level2Lock"));
+		Assert.True(Shown("Level3Lock") && Shown("Level3Star1") && !Shown("Level3Star2"));
 		Run("tap Level3");
 		Assert.Equal("Levels", Scene);
-		Assert.Equal("4", Text("TotalStars"));
+		Assert.Equal("6", Text("TotalStars"));
 	}
 
 	[Fact]
@@ -168,7 +168,9 @@ public class JobTests : Game
 		Enter(1);
 		Run("tap ChoiseWeapon");
 		Assert.True(Shown("PanelWeaponChoise") && Shown("WeaponItem2Lock"));
-		Run("tap WeaponItem2", "wait 2");
+		Run("tap WeaponItem2");
+		Assert.True(Shown("PanelWeaponChoise") && Text("Ammo") == "6/6");
+		Run("wait 2");
 		Assert.False(Shown("PanelWeaponChoise"));
 		Run("tap ChoiseWeapon", "tap WeaponItem3");
 		Assert.False(Shown("PanelWeaponChoise"));
@@ -234,10 +236,12 @@ public class JobTests : Game
 	{
 		Run("tap Settings");
 		Assert.True(Shown("SettingsPanel"));
-		Run("tap CloseSettings", "tap Play", "tap Shop", "tap CloseBlockUI");
+		Run("tap CloseSettings");
+		Assert.False(Shown("SettingsPanel"));
+		Run("tap Play", "tap Shop", "tap CloseBlockUI");
 		Assert.True(Shown("ShopPanel") && !Shown("BlockUI") && !Shown("LevelsPanel"));
 		Run("tap CloseShop");
-		Assert.True(Shown("LevelsPanel") && !Shown("ShopPanel") && !Shown("SettingsPanel"));
+		Assert.True(Shown("LevelsPanel") && !Shown("ShopPanel"));
 	}
 
 	[Fact]
@@ -247,7 +251,7 @@ public class JobTests : Game
 		Assert.True(Shown("PanelEdu"));
 		Assert.Equal(1, Get<UISlider>("TimeSlider").value);
 		Run("tap CloseTutorial", "wait 2");
-		Assert.True(Get<UISlider>("TimeSlider").value < 1);
+		Assert.True(Get<UISlider>("TimeSlider").value < 1 && !Shown("PanelEdu"));
 		Run("tap Pause", "back", "tap Level1");
 		Assert.False(Shown("PanelEdu"));
 		Assert.Equal(1, Time.timeScale);

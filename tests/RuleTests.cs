@@ -101,6 +101,7 @@ public class RuleTests : Game
 			Run("tap Interstitial");
 			return Log.Contains("interstitial shown");
 		};
+		prefs.SetPref("InterstitialsShownSeconds", Math.Floor((DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds));
 		Assert.False(shown());
 		plugin.interstitialsLimitation = 2;
 		prefs.SetPref("InterstitialsShownSeconds", 0.0);
@@ -125,6 +126,7 @@ public class RuleTests : Game
 		Run("tap MegaChit", "tap Shop", "tap BuyWeapon1", "tap CloseShop");
 		Assert.False(File.Exists(SavePath));
 		Assert.True(Shown("Level2Lock"));
+		Assert.DoesNotContain("Error", Log);
 		Run("tap Level1", "wait 2");
 		Assert.Contains("Error: FileNotFoundException", Log);
 		Assert.True(Get<UISlider>("TimeSlider").value < 1);
