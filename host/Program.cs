@@ -12,14 +12,13 @@ public static class Program
 	{
 		Start();
 		Console.WriteLine(Help);
-		string line;
-		while (!Player.quit && Prompt() && (line = Console.ReadLine()) != null) Run(line);
-	}
-
-	static bool Prompt()
-	{
-		Console.Write("> ");
-		return true;
+		while (!Player.quit)
+		{
+			Console.Write("> ");
+			string line = Console.ReadLine();
+			if (line == null) break;
+			Run(line);
+		}
 	}
 
 	/// <summary>Loads the first scene of the build and runs until the game has started.</summary>
