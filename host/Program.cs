@@ -33,14 +33,21 @@ public static class Program
 	{
 		string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0) return;
-		switch (words[0] + words.Length)
+		try
 		{
-			case "tap2": Tap(words[1]); break;
-			case "shoot3": Player.Click(Number(words[1]), Number(words[2])); Wait(0.1f); break;
-			case "back1": Player.Press(KeyCode.Escape); Wait(0.1f); break;
-			case "wait2": Wait(Number(words[1])); break;
-			case "look1": Look(); break;
-			default: Console.WriteLine(Help); break;
+			switch (words[0] + words.Length)
+			{
+				case "tap2": Tap(words[1]); break;
+				case "shoot3": Player.Click(Number(words[1]), Number(words[2])); Wait(0.1f); break;
+				case "back1": Player.Press(KeyCode.Escape); Wait(0.1f); break;
+				case "wait2": Wait(Number(words[1])); break;
+				case "look1": Look(); break;
+				default: Console.WriteLine(Help); break;
+			}
+		}
+		catch (FormatException)
+		{
+			Console.WriteLine(Help);
 		}
 	}
 

@@ -244,6 +244,7 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>A running coroutine, or an Invoke waiting for its time (then it has no routine).</summary>
 	public class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
