@@ -133,15 +133,12 @@ namespace UnityEngine
 		}
 	}
 
-	public class Collider : Component
+	public abstract class Collider : Component
 	{
 		public bool enabled = true;
 		public bool isTrigger;
 
-		internal virtual void Bounds(out Vector3 min, out Vector3 max)
-		{
-			min = max = transform.position;
-		}
+		internal abstract void Bounds(out Vector3 min, out Vector3 max);
 	}
 
 	public class BoxCollider : Collider
