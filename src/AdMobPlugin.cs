@@ -123,8 +123,8 @@ public class AdMobPlugin : MonoBehaviour
 
     public void LoadBanner()
     {
-        // Loads shown or hidden according to visible; ShowBanner then does nothing if banners are
-        // disabled.
+        // Loads shown or hidden according to visible, only when banners are enabled.
+        if (!enableBanner) return;
         this.plugin.Call("loadBanner", new object[] { visible });
         if (visible) ShowBanner();
     }
@@ -188,8 +188,9 @@ public class AdMobPlugin : MonoBehaviour
 
     private void DisplayInterstitial(AdMobPlugin plugin)
     {
-        // Both the delay and the limit must pass before the ad is counted and shown.
-        if (!IfDelayTimeBetweenInterstitialsPassed())
+        // Both the delay and the limit must pass before the ad is counted and shown, and Start must
+        // have made the native object.
+        if (this.plugin == null || !IfDelayTimeBetweenInterstitialsPassed())
         {
             return;
         }

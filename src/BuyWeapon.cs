@@ -37,9 +37,9 @@ public class BuyWeapon : MonoBehaviour {
 
 		gameObject.GetComponent<SaveGame>().Load();
 
-		// Having enough stars unlocks the weapon in memory only. Start does not write it to the
+		// Having enough stars unlocks a locked weapon in memory only. Start does not write it to the
 		// save file.
-		if (StartGame.dataLevels.SumStars >= price)
+		if (StartGame.dataLevels.SumStars >= price && StartGame.dataLevels.Weapon[ID] == 0)
 		{
 			StartGame.dataLevels.Weapon[ID] = 1;
 			NGUITools.SetActive(Lock, false);

@@ -37,8 +37,9 @@ public class ChoiseWeapon : MonoBehaviour {
 			}
 			NGUITools.SetActive(PanelWeapon, true);
 			isActive = true;
-			// The panel closes itself two seconds after opening. A manual close does not stop this
-			// coroutine.
+			// The panel closes itself two seconds after opening. Reopening stops the coroutine of an
+			// earlier opening first, so a close by hand does not cut the new opening short.
+			StopCoroutine("Close");
 			StartCoroutine("Close");
 									}
 		else

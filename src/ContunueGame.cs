@@ -17,6 +17,7 @@ public class ContunueGame : MonoBehaviour
 		if (Time.timeScale == 0)
 				{
 						Time.timeScale = 1;
+						PauseGame._paused = false;
 						NGUITools.SetActive (PanelPause, false);
 						NGUITools.SetActive (PanelSet, false);
 						// Re-enables the pause button's collider, which pausing is expected to

@@ -18,10 +18,12 @@ public class DestroyKilledDuck : MonoBehaviour {
 		}
 	void Update()
 	{
-		// Mute is one-way: once paused, the sound stays muted after resuming.
+		// Muted while paused, heard again after resuming.
 		if (PauseGame._paused) {
 			if (!audioSource.mute)
 				audioSource.mute = true;
 				}
+		else if (audioSource.mute)
+			audioSource.mute = false;
 	}
 }

@@ -43,8 +43,8 @@ public class Health : MonoBehaviour
 		{
 			//Создние монетки в месте установки клопа
 			Vector3 cloned = new Vector3(transform.position.x, transform.position.y, KillDuck.transform.position.z);
-			Instantiate(KillDuck, cloned, Quaternion.identity);
-			KillDuck.transform.localScale = transform.localScale;
+			GameObject killed = Instantiate(KillDuck, cloned, Quaternion.identity) as GameObject;
+			killed.transform.localScale = transform.localScale;
 
             if (reward != 0)
             {

@@ -78,6 +78,10 @@ public class Mover : MonoBehaviour
         {
             SoundOff();
         }
+        else if (!PauseGame._paused && audioSource.mute)
+        {
+            audioSource.mute = false;
+        }
 
         if (!IsInvoking("Timer") && time > 0)
         {

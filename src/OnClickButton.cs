@@ -41,7 +41,7 @@ public class OnClickButton : MonoBehaviour
 
     void Update()
     {
-        if(Input.GetKeyDown(KeyCode.Escape) && gc.GetGameOver())
+        if(Input.GetKeyDown(KeyCode.Escape) && gc != null && gc.GetGameOver())
 		{
             gc.SetGameOver(false);
             LoadScene.level = 2;

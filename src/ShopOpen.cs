@@ -18,6 +18,7 @@ public class ShopOpen : MonoBehaviour
         else{
             NGUITools.SetActive(PanelShop, false);
             NGUITools.SetActive(PanelPause, true);
+            _open = false;
             GameObject AdMob = GameObject.Find("AdMob");
             if(null != AdMob)
             {
@@ -27,12 +28,11 @@ public class ShopOpen : MonoBehaviour
             {
                 return;
             }
-            _open = false;
         }
     }
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape) && _open)
         {
             OnClick();
         }

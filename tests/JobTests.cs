@@ -90,11 +90,16 @@ public class JobTests : Game
 	{
 		Enter(1);
 		GameObject duck = null;
-		while (duck == null) duck = ShootBird();
+		while (duck == null)
+		{
+			foreach (GameObject bird in GameObject.FindGameObjectsWithTag("Duck")) bird.transform.localScale = new Vector3(bird.transform.localScale.x, 2, 1);
+			duck = ShootBird();
+		}
 		Assert.Equal("5/6", Text("Ammo"));
 		Assert.Contains("Vibrate", Log);
 		Assert.DoesNotContain(duck, Player.Objects());
-		Assert.True(Shown("KilledDuck(Clone)"));
+		Assert.Equal(2, GameObject.Find("KilledDuck(Clone)").transform.localScale.y);
+		Assert.Equal(1, duck.GetComponent<Health>().KillDuck.transform.localScale.y);
 		Assert.Equal("+" + duck.GetComponent<Health>().reward, Text("Reward(Clone)"));
 		Assert.True(Get<UISlider>("ScoreSlider").value > 0);
 		Assert.Equal("1/4", Text("QuestAll"));
@@ -190,6 +195,9 @@ public class JobTests : Game
 		Run("tap BuyWeapon4", "tap BuyWeapon3");
 		Assert.True(Shown("BuyWeapon3Tick") && !Shown("BuyWeapon4Tick"));
 		Assert.Equal(new[] { 2, 0, 2, 0, 0 }, Saved().Weapon);
+		Write(data => { data.SumStars = 60; data.Weapon[4] = 2; });
+		Run("tap CloseShop", "tap Back", "tap Play", "tap Shop", "tap BuyWeapon2");
+		Assert.Equal(new[] { 2, 2, 2, 0, 2 }, Saved().Weapon);
 	}
 
 	[Fact]
@@ -217,17 +225,24 @@ public class JobTests : Game
 	public void PauseStopsTimeAndLeadsToTheShop()
 	{
 		Enter(1);
-		Run("back");
+		Run("wait 2", "back");
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(Shown("PanelPause") && !Get<BoxCollider>("Pause").enabled);
+		Mover bird = Player.Objects().First(go => go.GetComponent<Mover>() != null).GetComponent<Mover>();
+		Assert.True(bird.audio.mute);
 		Run("tap Continue");
 		Assert.Equal(1, Time.timeScale);
-		Assert.False(Shown("PanelPause"));
-		Run("tap Pause", "tap Shop");
+		Assert.False(Shown("PanelPause") || bird.audio.mute);
+		Run("back");
+		Assert.True(Shown("PanelPause") && Scene == "Level1");
+		Run("tap Continue", "tap Pause", "tap Shop");
 		Assert.True(Shown("PanelShop") && !Shown("PanelPause"));
 		Run("tap CloseShop");
 		Assert.True(Shown("PanelPause") && Time.timeScale == 0);
-		Run("back");
+		UnityEngine.Object.Destroy(GameObject.Find("AdMob"));
+		Run("tap Shop", "tap CloseShop", "tap Shop");
+		Assert.True(Shown("PanelShop") && !Shown("PanelPause"));
+		Run("tap CloseShop", "back");
 		Assert.Equal("Levels", Scene);
 	}
 
@@ -318,6 +333,8 @@ public class JobTests : Game
 		Assert.DoesNotContain("Sound:", Log);
 		Run("tap Pause");
 		Assert.True(Get<AudioSource>("KilledDuck(Clone)").mute);
+		Run("tap Continue");
+		Assert.False(Get<AudioSource>("KilledDuck(Clone)").mute);
 	}
 
 	[Fact]
@@ -357,5 +374,20 @@ public class JobTests : Game
 		plugin.Reconfigure();
 		plugin.ShowBanner();
 		Assert.Equal("no banner loaded", plugin.GetLastError());
+		plugin.enableBanner = false;
+		ClearLog();
+		Run("wait 30");
+		Assert.DoesNotContain("banner loaded", Log);
+		GameObject panel = new GameObject("PanelGameOver");
+		panel.SetActive(false);
+		AdMobPlugin unstarted = new GameObject("AdMob").AddComponent<AdMobPlugin>();
+		unstarted.enableInterstitial = true;
+		unstarted.interstitialsLimitation = 10;
+		panel.AddComponent<AdMobInterOnEnable>().plugin = unstarted;
+		int shown = PrefsObject.GetInstance().GetPref<int>("InterstitialsTodayShownCount", 0);
+		PrefsObject.GetInstance().SetPref("InterstitialsShownSeconds", 0.0);
+		panel.SetActive(true);
+		Assert.DoesNotContain("Exception", Log);
+		Assert.Equal(shown, PrefsObject.GetInstance().GetPref<int>("InterstitialsTodayShownCount", 0));
 	}
 }
