@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using LegacySystem.IO;
+using System.IO;
 
 /// <summary>
 /// Controls one level: spawning waves, shooting, scoring, quests, the timer and the result screens.
