@@ -268,12 +268,12 @@ void Update ()
 										break;
 								}
 								Vector3 here = new Vector3 (hit.point.x, hit.point.y, -6);
-								GameObject piu = Instantiate (trail, here, Quaternion.identity)as GameObject;
-								StartCoroutine ("DestroyTrail", piu);
+								GameObject shotTrail = Instantiate (trail, here, Quaternion.identity)as GameObject;
+								StartCoroutine ("DestroyTrail", shotTrail);
 								// Every Duck or Kill collider inside the weapon radius takes
 								// damage, so one shot can hit several birds.
-								Collider[] Spheres = Physics.OverlapSphere (hit.point, radius);
-								foreach (Collider col in Spheres) {
+								Collider[] colliders = Physics.OverlapSphere (hit.point, radius);
+								foreach (Collider col in colliders) {
 										if (col.tag == "Duck") {
 											// The save is reloaded for every hit collider just to
 											// read the vibration setting.
@@ -340,11 +340,11 @@ void Update ()
 		/*-------------------*/
 	// Ждите корутины
 		/*--------------*/
-	IEnumerator DestroyTrail (GameObject piu)
+	IEnumerator DestroyTrail (GameObject shotTrail)
 	{
 		
 				yield return new WaitForSeconds (0.5f);
-				Destroy (piu);
+				Destroy (shotTrail);
 		}
 
 	IEnumerator SpawnWaves ()
@@ -569,9 +569,9 @@ void Update ()
 		return gameOver;
 	}
 	
-	public void SetGameOver(bool var)
+	public void SetGameOver(bool gameOver)
 	{ 
-		this.gameOver = var;
+		this.gameOver = gameOver;
 		
 	}
 	
@@ -617,30 +617,30 @@ void Update ()
 	{
 		if (!isOpenStats) {
 			CurrentTime--;
-			// For example, with timer 60 and 45 seconds left, g is 0.75. That shows sprite
+			// For example, with timer 60 and 45 seconds left, timeLeft is 0.75. That shows sprite
 			// "progr-45" and does not start the fade yet.
-			float g = CurrentTime / timer;
-			TimeSlider.value = g;
+			float timeLeft = CurrentTime / timer;
+			TimeSlider.value = timeLeft;
 			// When time runs out, scores are summed first and then Result runs. Result only wins
 			// if summingUp already set at least one star.
 			if (CurrentTime <= 0) {
 				StartCoroutine ("summingUp");
 				StartCoroutine ("Result");
 			}
-			if (g > 0) {
+			if (timeLeft > 0) {
 				TimeSprite.spriteName = "progr-48";
 			}
 			
-			if (g > 0.3) {
+			if (timeLeft > 0.3) {
 				TimeSprite.spriteName = "progr-46";
 			}
-			if (g > 0.6) {
+			if (timeLeft > 0.6) {
 				TimeSprite.spriteName = "progr-45";
 			}
 
 			// Below half the time, the foreground alpha tween starts once and is never switched
 			// off.
-			if (g <= 0.5) {
+			if (timeLeft <= 0.5) {
 				if (!isAnim)
 					ForegroundAnim.GetComponent<TweenAlpha> ().enabled = true;
 				isAnim = true;

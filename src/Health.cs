@@ -42,8 +42,8 @@ public class Health : MonoBehaviour
 		if(health <= 0)
 		{
 			//Создние монетки в месте установки клопа
-			Vector3 cloned = new Vector3(transform.position.x, transform.position.y, KillDuck.transform.position.z);
-			GameObject killed = Instantiate(KillDuck, cloned, Quaternion.identity) as GameObject;
+			Vector3 dropPosition = new Vector3(transform.position.x, transform.position.y, KillDuck.transform.position.z);
+			GameObject killed = Instantiate(KillDuck, dropPosition, Quaternion.identity) as GameObject;
 			killed.transform.localScale = transform.localScale;
 
             if (reward != 0)

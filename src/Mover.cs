@@ -167,10 +167,10 @@ public class Mover : MonoBehaviour
             {
                 if (transform.position == target)
                 {
-                    target = Vector();
+                    target = RandomPoint();
                     if (Vector3.Distance(transform.position, target) < 10)
                     {
-                        target = Vector();
+                        target = RandomPoint();
                     }
 
                     set = false;
@@ -215,7 +215,7 @@ public class Mover : MonoBehaviour
         time = 0;
     }
 
-    Vector3 Vector()
+    Vector3 RandomPoint()
     {
         float x;
         float y;
