@@ -478,8 +478,7 @@ void Update ()
 			SetGameOver (true);
 		}
 		if (Stars < 1) {
-			int number=2;
-			StartCoroutine("GameOver",number);
+			StartCoroutine("GameOver",2);
 			SetGameOver (true);
 		}else{
 		NGUITools.SetActive (resultLevel, true);

@@ -58,8 +58,7 @@ public class Health : MonoBehaviour
 
 			if(gameObject.tag == "Kill")
 			{
-                int over = 1;
-				GC.SendMessage("GameOver", over);
+				GC.SendMessage("GameOver", 1);
 			}
 			
 

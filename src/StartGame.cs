@@ -59,10 +59,9 @@ public class StartGame : MonoBehaviour
        
         }
 
-        int[] arr = new int[5] ; 
        
         
-        temp.Weapon = arr ;
+        temp.Weapon = new int[5];
 
         for (int i = 0; i < temp.Weapon.Length; i++)
         {
